@@ -35,20 +35,20 @@ namespace GallaRen
             // The path is relative to the process working directory, so it depends on where the
             // program is started from.
             DirectoryInfo dir = new DirectoryInfo(Environment.CurrentDirectory + EVENT_MAPPINGS_DIRECTORY);
-            System.Diagnostics.Debug.WriteLine("Reading Event Mappings from directory: {0}", dir.FullName);
+            System.Diagnostics.Debug.WriteLine(String.Format("Reading Event Mappings from directory: {0}", dir.FullName));
             if (dir.Exists)
             {
                 readFile(dir.FullName + "\\" + eventMappingFile);
             }
             else
             {
-                System.Diagnostics.Debug.WriteLine("Directory does not exist: {0}", dir.FullName);
+                System.Diagnostics.Debug.WriteLine(String.Format("Directory does not exist: {0}", dir.FullName));
             }
         }
 
         private void readFile(String filename)
         {
-            System.Diagnostics.Debug.WriteLine("Reading file: {0}", filename);
+            System.Diagnostics.Debug.WriteLine(String.Format("Reading file: {0}", filename));
             XmlDocument doc = new XmlDocument();
             // Setting the resolver to null stops external entities and DTDs from being fetched
             // while the file loads.
@@ -95,7 +95,7 @@ namespace GallaRen
             }
             catch (KeyNotFoundException)
             {
-                System.Diagnostics.Debug.WriteLine("KeyNotFoundException: Could not find event '{0}' in the event mappings", eventMessage);
+                System.Diagnostics.Debug.WriteLine(String.Format("KeyNotFoundException: Could not find event '{0}' in the event mappings", eventMessage));
             }
 
             return retVal;

@@ -120,10 +120,11 @@ namespace GallaRen.Commands
                         try
                         {
                             // Convert.ToInt16 throws on text that is not a number or exceeds the
-                            // Int16 range, which the catch below swallows. If the first value
-                            // parses and the second fails, layoutRows has already changed.
-                            this.layoutRows = Convert.ToInt16(layoutNumbers[0]);
+                            // Int16 range, which the catch below swallows. Both values are parsed
+                            // before either count changes.
+                            int rows = Convert.ToInt16(layoutNumbers[0]);
                             this.layoutCols = Convert.ToInt16(layoutNumbers[1]);
+                            this.layoutRows = rows;
 
                             // Only 1x1, 2x2, 3x2, 3x3 and 4x4 map to a grid view. Any other pair,
                             // such as "2x3", still sets the row and column counts but leaves
@@ -162,11 +163,13 @@ namespace GallaRen.Commands
                     {
                         try
                         {
-                            cameraNumber = Convert.ToInt16(displayCamVals[0]);
+                            int camera = Convert.ToInt16(displayCamVals[0]);
                             // The "location=" prefix is skipped by length only and its text is not
                             // checked, so "5 xxxxxxxxx2" also yields location 2. A second part
-                            // shorter than the prefix throws and is caught.
+                            // shorter than the prefix throws and is caught before the camera
+                            // number changes.
                             gridLocation = Convert.ToInt16(displayCamVals[1].Substring(TCPCommand.LOCATION_PROPERTY.Length));
+                            cameraNumber = camera;
                         }
                         catch
                         {

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using Xunit;
 
@@ -33,10 +34,18 @@ namespace GallaRen.Tests
                 "<root><mapping><event>SelectLayout2x2</event><command>layout=2x2</command></mapping>"
                 + "<mapping><event>SelectCamera</event><command>camera=1 location=1</command></mapping></root>");
 
+            StringWriter log = new StringWriter();
+            TextWriterTraceListener listener = new TextWriterTraceListener(log);
+            Trace.Listeners.Add(listener);
             EventMappings mappings = new EventMappings();
             Assert.Equal("layout=2x2", mappings.getCommandFromEvent("SelectLayout2x2"));
             Assert.Equal("camera=1 location=1", mappings.getCommandFromEvent("SelectCamera"));
             Assert.Equal("next", mappings.getCommandFromEvent("next"));
+            Trace.Listeners.Remove(listener);
+
+            // The debug messages show the path or event in place of their placeholder.
+            Assert.Contains("Reading Event Mappings from directory: " + tempDirectory, log.ToString());
+            Assert.Contains("Could not find event 'next'", log.ToString());
         }
 
         [Fact]

@@ -63,9 +63,12 @@ namespace GallaRen.Tests
             Assert.Equal(3, cmd.LayoutCols);
             Assert.Equal(GridViewType.Grid_3x2, cmd.GridView);
 
-            // A first value that is not a number changes neither count.
+            // A value that is not a number changes neither count.
             cmd.Command = "layout=ax4";
             Assert.Equal(TCPCommandType.SelectLayout, cmd.CommandType);
+            Assert.Equal(2, cmd.LayoutRows);
+            Assert.Equal(3, cmd.LayoutCols);
+            cmd.Command = "layout=3xb";
             Assert.Equal(2, cmd.LayoutRows);
             Assert.Equal(3, cmd.LayoutCols);
         }
@@ -76,6 +79,9 @@ namespace GallaRen.Tests
             TCPCommand cmd = new TCPCommand("camera=5 location=2");
             cmd.Command = "camera=7  location=3";
             Assert.Equal(TCPCommandType.DisplayCamera, cmd.CommandType);
+            Assert.Equal(5, cmd.CameraNumber);
+            Assert.Equal(2, cmd.GridLocation);
+            cmd.Command = "camera=7 loc";
             Assert.Equal(5, cmd.CameraNumber);
             Assert.Equal(2, cmd.GridLocation);
 
